@@ -40,7 +40,7 @@ public class LookAtTargetController : MonoBehaviour {
 	{
 		// There is no break, so when several cars are within 10 units the last one in array order
 		// wins. If none is in range, the previous target is kept.
-		for(int i = 0; i < Manager.GetComponent<ScriptManager>().Cars.Length ; i++)
+		for(int i = 0; i < Manager.GetComponent<ScriptManager>().Cars.Count ; i++)
 		{
 			if (Vector3.Distance (transform.position,Manager.GetComponent<ScriptManager>().Cars[i].transform.position) < 10)
 			{
