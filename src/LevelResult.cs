@@ -11,7 +11,7 @@ public class LevelResult : MonoBehaviour {
 
         // "Currentlevel" is read as stored when this scene opens; ScriptManager writes the next
         // level number into it on a win.
-        if (PlayerPrefs.GetInt("Currentlevel").Equals(10))
+        if (PlayerPrefs.GetInt("Currentlevel").Equals(11))
         {
             nextBtn.SetActive(false);
         }
