@@ -57,7 +57,8 @@ public static class Host
                     Screen();
                     break;
                 case "where":
-                    Console.WriteLine(words[1] + " at " + Find(words[1]).transform.position + " facing " + Find(words[1]).transform.forward);
+                    Transform where = Find(words[1]).transform;
+                    Console.WriteLine(words[1] + " at " + where.position + " facing " + where.forward);
                     break;
                 default:
                     Console.WriteLine("commands: frames N | click NAME METHOD [ARG] | key KEY | move NAME X Y Z | move NAME OTHER | screen | where NAME");
