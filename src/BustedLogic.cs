@@ -52,10 +52,10 @@ public class BustedLogic : MonoBehaviour
                 Destroy(this.gameObject, 1);
             }
             // speed is 0 until the car first leaves range, so a car that starts close is not
-            // slowed; otherwise it loses 0.1 per frame.
+            // slowed; otherwise it loses 0.1 per frame down to 0, where its wheels stop.
             if (splineProperties.speed > 0 && speed > 0)
             {
-                speed -= 0.1f;
+                speed = Mathf.Max(speed - 0.1f, 0);
                 splineProperties.ChangeSpeed(speed);
             }
             else if (speed.Equals(0))

@@ -24,7 +24,7 @@ public class LookAtTargetController : MonoBehaviour {
 			if (smooth)
 			{
 				// Look at and dampen the rotation
-				Quaternion rotation = Quaternion.LookRotation(transform.position - Target.position);
+				Quaternion rotation = Quaternion.LookRotation(Target.position - transform.position);
 				// The blend factor is deltaTime times damping. At 60 fps with damping 6, t is 0.1,
 				// so each frame covers 10% of the remaining angle.
 				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * damping);

@@ -273,6 +273,8 @@ public class GameTests
         Do("move Bike 0 0 0", "frames 1");
         Chase(car, 120);
         Assert.False(Logged("Busted"));
+        Assert.Equal(0, car.GetComponent<splineMove>().speed);
+        Assert.True(car.GetComponent<CarWheelRotation>().isStopped);
         Chase(car, 70);
         Assert.True(Logged("Busted"));
     }
@@ -284,9 +286,9 @@ public class GameTests
         LookAtTargetController look = Script<LookAtTargetController>("Rider");
         Assert.Same(car.transform, look.Target);
         // Smooth: each frame covers a tenth of the angle left to the look rotation.
-        double before = Angle(look.transform.forward, look.transform.position - car.transform.position);
+        double before = Angle(look.transform.forward, car.transform.position - look.transform.position);
         Do("frames 1");
-        double after = Angle(look.transform.forward, look.transform.position - car.transform.position);
+        double after = Angle(look.transform.forward, car.transform.position - look.transform.position);
         Assert.InRange(after / before, 0.85, 0.95);
         look.smooth = false;
         Do("frames 1");

@@ -135,5 +135,10 @@ namespace UnityEngine
         {
             return (int)Math.Round(f);
         }
+
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
     }
 }
