@@ -37,23 +37,23 @@ public class GlobalGameObject : MonoBehaviour
             PlayerPrefs.SetInt("settingsDone12215", 2000);
 
             // Level time limits in seconds; 300 shows as 5:0 on the timer.
-            float time = 300;
-            float time2 = 200;
-            float time3 = 250;
+            float longTime = 300;
+            float shortTime = 200;
+            float mediumTime = 250;
 
-            PlayerPrefs.SetFloat("level1Time", time);
-            PlayerPrefs.SetFloat("level2Time", time);
+            PlayerPrefs.SetFloat("level1Time", longTime);
+            PlayerPrefs.SetFloat("level2Time", longTime);
 
-            PlayerPrefs.SetFloat("level3Time", time3);
-            PlayerPrefs.SetFloat("level4Time", time2);
-            PlayerPrefs.SetFloat("level5Time", time);
+            PlayerPrefs.SetFloat("level3Time", mediumTime);
+            PlayerPrefs.SetFloat("level4Time", shortTime);
+            PlayerPrefs.SetFloat("level5Time", longTime);
 
-            PlayerPrefs.SetFloat("level6Time", time3);
-            PlayerPrefs.SetFloat("level7Time", time);
+            PlayerPrefs.SetFloat("level6Time", mediumTime);
+            PlayerPrefs.SetFloat("level7Time", longTime);
 
-            PlayerPrefs.SetFloat("level8Time", time3);
-            PlayerPrefs.SetFloat("level9Time", time3);
-            PlayerPrefs.SetFloat("level10Time", time2);
+            PlayerPrefs.SetFloat("level8Time", mediumTime);
+            PlayerPrefs.SetFloat("level9Time", mediumTime);
+            PlayerPrefs.SetFloat("level10Time", shortTime);
 
             // Only level 1 starts open; each win sets the next level's lock to 1.
             PlayerPrefs.SetInt("Level1Lock", 1);
