@@ -94,7 +94,7 @@ public class MainMenuUIManager : MonoBehaviour {
 			GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpMessageText.text = "Removed Ads Successfully!";
 			GameObject.Find("PopupManager").GetComponent<PopUpManager>().DisplayPopUp();
 
-			FindObjectOfType<AdsInappManager>().gameObject.GetComponent<AdsInappManager>().hideBannerAd();
+			FindObjectOfType<AdsInappManager>().hideBannerAd();
 			PlayerPrefs.SetInt("inAppPurchased",1);
 			PlayerPrefs.Save ();
 			
@@ -110,7 +110,7 @@ public class MainMenuUIManager : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("inAppPurchased",1);
 			PlayerPrefs.Save ();
-			FindObjectOfType<AdsInappManager>().gameObject.GetComponent<AdsInappManager>().hideBannerAd();
+			FindObjectOfType<AdsInappManager>().hideBannerAd();
 
 			GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpHeadingText.text = "Success";
 			GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpMessageText.text = "Removed Ads Successfully!";
