@@ -787,12 +787,12 @@ public class AdsInappManager : MonoBehaviour
     {
         if (isAdColonyConfigured)
         {
-            AdOptions a = new AdOptions();
+            AdOptions adOptions = new AdOptions();
             // Pre and post popups are enabled for the rewarded zone only. The interstitial request
             // passes no options.
-            a.ShowPrePopup = true;
-            a.ShowPostPopup = true;
-            AdColony.Ads.RequestInterstitialAd(adcolonyRewardedVideoId, a);
+            adOptions.ShowPrePopup = true;
+            adOptions.ShowPostPopup = true;
+            AdColony.Ads.RequestInterstitialAd(adcolonyRewardedVideoId, adOptions);
         }
     }
 
